@@ -7,7 +7,7 @@ namespace Jalvavik.Core.Mapper
     /// </summary>
     public class TypeMapper : ITypeMapper
     {
-        private readonly IDictionary<string, object> _mappers = new Dictionary<string, object>();
+        private readonly IDictionary<string, object> _bidirectionalMap = new Dictionary<string, object>();
         private readonly IDictionary<string, object> _fromMap = new Dictionary<string, object>();
         private readonly IDictionary<string, object> _toMap = new Dictionary<string, object>();
 
@@ -22,7 +22,7 @@ namespace Jalvavik.Core.Mapper
         /// <param name="mapper">The mapper instance.</param>
         public void AddBidirectionalCase<TSource, TTarget, TIntermediate>(IBidirectionalMapperCase<TSource, TTarget, TIntermediate> mapper)
         {
-            if (!_mappers.TryAdd(GetBidirectionalKey<TSource, TTarget, TIntermediate>(), mapper))
+            if (!_bidirectionalMap.TryAdd(GetBidirectionalKey<TSource, TTarget, TIntermediate>(), mapper))
             {
                 throw new System.InvalidOperationException($"Mapper already registered for {typeof(TSource)}, {typeof(TTarget)}, {typeof(TIntermediate)}.");
             }
@@ -39,7 +39,7 @@ namespace Jalvavik.Core.Mapper
         /// <param name="mapper">The mapper instance to remove.</param>
         public void RemoveBidirectionalCase<TSource, TTarget, TIntermediate>(IBidirectionalMapperCase<TSource, TTarget, TIntermediate> mapper)
         {
-            _mappers.Remove(GetBidirectionalKey<TSource, TTarget, TIntermediate>());
+            _bidirectionalMap.Remove(GetBidirectionalKey<TSource, TTarget, TIntermediate>());
             RemoveToCase(mapper);
             RemoveFromCase(mapper);
         }
